@@ -1,0 +1,16 @@
+using System;
+using Boo.Lang;
+
+[Serializable]
+public class SaveClass
+
+{
+    public SaveClass()
+    {
+    }
+
+    /// <summary>
+    /// Defaults to false until a purchase sets it.
+    /// </summary>
+    public bool NoAds;
+}
