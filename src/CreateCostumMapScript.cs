@@ -126,6 +126,10 @@ public partial class CreateCostumMapScript : MonoBehaviour {
         // Counted once at start so the park list and the ten-park limit are right before the first
         // draw.
         SavedCustoms = MapCount();
+        // The copy made by "Play Map" builds its park once it is in the map.
+        if (SpawnPlayableOnStart) {
+            StartCoroutine(Playable());
+        }
     }
 
     /// <summary>

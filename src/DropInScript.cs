@@ -15,7 +15,7 @@ public class DropInScript : UnityEngine.MonoBehaviour
 
         // Looks along world down from the root's position, with world forward as the up hint, so
         // the whole object faces straight downward.
-        a.LookAt(a.position + UnityEngine.Vector3.up * -10, a.position + UnityEngine.Vector3.forward * 10);
+        a.LookAt(a.position + UnityEngine.Vector3.up * -10, UnityEngine.Vector3.forward);
     }
 
     public virtual void Update()
