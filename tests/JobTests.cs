@@ -291,7 +291,7 @@ public class JobTests {
     [Fact]
     public void Job17_RiderAirsFromBelowAndSlidesFromAbove() {
         Slot(0);
-        Run(Play);
+        Run(Play + "wait 60");
         PlayerScript rider = Find("Rider").GetComponent<PlayerScript>();
         Run("move Rider 313 1.5 310\nmove Rider 0 1 0\nmove Rider 313 2.9 310");
         Assert.Equal("VertAir", rider.State);
