@@ -217,6 +217,7 @@ namespace UnityEngine {
 
         public static void Reset() {
             Objects.Clear();
+            Logged.Clear();
             toDestroy.Clear();
             waiting.Clear();
             Physics.touching.Clear();

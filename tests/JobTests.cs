@@ -224,6 +224,7 @@ public class JobTests {
         Near(new Vector3(290, 1, 290), Find("StartPosPfb(Clone)").transform.position);
         Run("wait 3");
         Assert.Null(Find("TrannyPfb(Clone)"));
+        Assert.Empty(Engine.Logged);
         PlayerPrefs.SetInt("Park0Sur", 1);
         Run("click SaveIcon");
         Assert.Equal(2, PlayerPrefs.GetInt("Park0Sur"));
@@ -270,7 +271,7 @@ public class JobTests {
         Slot(2);
         Run(Open);
         Assert.NotNull(Drawn("Park 0"));
-        Assert.Null(Drawn("Park 2"));
+        Assert.Null(Drawn("Park 1"));
         Run("click Play Map\nwait 1");
         Near(new Vector3(300, 1, 300), Find("SpawnPos").transform.position);
         Assert.Equal(180, Find("SpawnPos").transform.eulerAngles.y, 3);
