@@ -51,8 +51,9 @@ public class JobTests {
         Assert.True(Find("Main Camera").GetComponent<MenuScript>().enabled);
         Assert.False(Editor.enabled);
         Assert.Equal(Editor.LightColors[0], Light);
-        Run(Open + "click Create New\nclick Yes\nkey Escape\nclick Exit\nkey Escape");
+        Run(Open + "click Create New\nclick Yes\nclick SurroundingsIcon\nclick DesertPic\nkey Escape\nclick Exit\nkey Escape");
         Assert.False(Editor.enabled);
+        Assert.Equal(Editor.LightColors[0], Light);
         Near(new Vector3(0, 5, -10), Camera.position);
     }
 
