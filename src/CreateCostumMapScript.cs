@@ -1,10 +1,7 @@
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityScript.Lang;
 [Serializable]
 public partial class CreateCostumMapScript : MonoBehaviour {
     /// <summary>
@@ -288,7 +285,7 @@ public partial class CreateCostumMapScript : MonoBehaviour {
     /// field name. Only tagged ramps are stored.
     /// </summary>
     public virtual void SavePark() {
-        string key = RuntimeServices.op_Addition("Park", IDPark.ToString());
+        string key = "Park" + IDPark;
         GameObject[] gameObjectsWithTag = GameObject.FindGameObjectsWithTag("Ramps");
         // With no tagged ramps nothing is written, not even the ground settings.
         if (gameObjectsWithTag.Length == 0) {
@@ -307,18 +304,18 @@ public partial class CreateCostumMapScript : MonoBehaviour {
         }
         // Park size and surroundings are stored plus one, so a stored 0 can mean an empty slot.
         // MapCount and DeletePark depend on this for "Sur".
-        PlayerPrefs.SetInt(RuntimeServices.op_Addition(key, "Park"), CurrentPark + 1);
-        PlayerPrefs.SetInt(RuntimeServices.op_Addition(key, "Sur"), CurrentSur + 1);
-        PlayerPrefs.SetInt(RuntimeServices.op_Addition(key, "RampMat"), CurrentRampMat);
-        PlayerPrefsX.SetBool(RuntimeServices.op_Addition(key, "Inside"), ParkInside);
-        PlayerPrefsX.SetIntArray(RuntimeServices.op_Addition(key, "Kinds"), kinds);
-        PlayerPrefsX.SetVector3Array(RuntimeServices.op_Addition(key, "Positions"), positions);
-        PlayerPrefsX.SetVector3Array(RuntimeServices.op_Addition(key, "EulerAngles"), eulerAnglesList);
+        PlayerPrefs.SetInt(key + "Park", CurrentPark + 1);
+        PlayerPrefs.SetInt(key + "Sur", CurrentSur + 1);
+        PlayerPrefs.SetInt(key + "RampMat", CurrentRampMat);
+        PlayerPrefsX.SetBool(key + "Inside", ParkInside);
+        PlayerPrefsX.SetIntArray(key + "Kinds", kinds);
+        PlayerPrefsX.SetVector3Array(key + "Positions", positions);
+        PlayerPrefsX.SetVector3Array(key + "EulerAngles", eulerAnglesList);
         // The spawn marker is found by its instance name, so it must have been spawned from
         // StartPosObj with the default "(Clone)" name.
         Transform spawnTransform = GameObject.Find("StartPosPfb(Clone)").transform;
-        PlayerPrefsX.SetVector3(RuntimeServices.op_Addition(key, "SpawnPos"), spawnTransform.position);
-        PlayerPrefsX.SetVector3(RuntimeServices.op_Addition(key, "SpawnEul"), spawnTransform.eulerAngles);
+        PlayerPrefsX.SetVector3(key + "SpawnPos", spawnTransform.position);
+        PlayerPrefsX.SetVector3(key + "SpawnEul", spawnTransform.eulerAngles);
     }
 
     /// <summary>
@@ -328,53 +325,53 @@ public partial class CreateCostumMapScript : MonoBehaviour {
     /// </summary>
     public virtual void DeletePark(int val) {
         for (int i = val; i < SavedCustoms; i++) {
-            string nextSurKey = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Park", (i + 1).ToString()), "Sur");
+            string nextSurKey = "Park" + (i + 1) + "Sur";
             int nextSur = PlayerPrefs.GetInt(nextSurKey);
             // A "Sur" of 0 marks the end of the stored parks, because saved values are always at
             // least 1.
             if (nextSur != 0) {
-                string source = RuntimeServices.op_Addition("Park", (i + 1).ToString());
-                string sourcePark = RuntimeServices.op_Addition(source, "Park");
+                string source = "Park" + (i + 1);
+                string sourcePark = source + "Park";
                 int park = PlayerPrefs.GetInt(sourcePark);
-                string sourceSur = RuntimeServices.op_Addition(source, "Sur");
+                string sourceSur = source + "Sur";
                 int sur = PlayerPrefs.GetInt(sourceSur);
-                string sourceKinds = RuntimeServices.op_Addition(source, "Kinds");
+                string sourceKinds = source + "Kinds";
                 int[] intArray = PlayerPrefsX.GetIntArray(sourceKinds);
-                string sourcePositions = RuntimeServices.op_Addition(source, "Positions");
+                string sourcePositions = source + "Positions";
                 Vector3[] vector3Array = PlayerPrefsX.GetVector3Array(sourcePositions);
-                string sourceEulerAngles = RuntimeServices.op_Addition(source, "EulerAngles");
+                string sourceEulerAngles = source + "EulerAngles";
                 Vector3[] vector3Array2 = PlayerPrefsX.GetVector3Array(sourceEulerAngles);
-                string target = RuntimeServices.op_Addition("Park", i.ToString());
-                string targetPark = RuntimeServices.op_Addition(target, "Park");
+                string target = "Park" + i;
+                string targetPark = target + "Park";
                 PlayerPrefs.SetInt(targetPark, park);
-                string targetSur = RuntimeServices.op_Addition(target, "Sur");
+                string targetSur = target + "Sur";
                 PlayerPrefs.SetInt(targetSur, sur);
-                string targetKinds = RuntimeServices.op_Addition(target, "Kinds");
+                string targetKinds = target + "Kinds";
                 PlayerPrefsX.SetIntArray(targetKinds, intArray);
-                string targetPositions = RuntimeServices.op_Addition(target, "Positions");
+                string targetPositions = target + "Positions";
                 PlayerPrefsX.SetVector3Array(targetPositions, vector3Array);
-                string targetEulerAngles = RuntimeServices.op_Addition(target, "EulerAngles");
+                string targetEulerAngles = target + "EulerAngles";
                 PlayerPrefsX.SetVector3Array(targetEulerAngles, vector3Array2);
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition(target, "RampMat"), PlayerPrefs.GetInt(RuntimeServices.op_Addition(source, "RampMat")));
-                PlayerPrefsX.SetBool(RuntimeServices.op_Addition(target, "Inside"), PlayerPrefsX.GetBool(RuntimeServices.op_Addition(source, "Inside")));
-                PlayerPrefsX.SetVector3(RuntimeServices.op_Addition(target, "SpawnPos"), PlayerPrefsX.GetVector3(RuntimeServices.op_Addition(source, "SpawnPos")));
-                PlayerPrefsX.SetVector3(RuntimeServices.op_Addition(target, "SpawnEul"), PlayerPrefsX.GetVector3(RuntimeServices.op_Addition(source, "SpawnEul")));
+                PlayerPrefs.SetInt(target + "RampMat", PlayerPrefs.GetInt(source + "RampMat"));
+                PlayerPrefsX.SetBool(target + "Inside", PlayerPrefsX.GetBool(source + "Inside"));
+                PlayerPrefsX.SetVector3(target + "SpawnPos", PlayerPrefsX.GetVector3(source + "SpawnPos"));
+                PlayerPrefsX.SetVector3(target + "SpawnEul", PlayerPrefsX.GetVector3(source + "SpawnEul"));
                 continue;
             }
-            string cleared = RuntimeServices.op_Addition("Park", i.ToString());
-            string clearedPark = RuntimeServices.op_Addition(cleared, "Park");
+            string cleared = "Park" + i;
+            string clearedPark = cleared + "Park";
             // Setting Sur to 0 is what shortens the list. The one-element arrays only overwrite
             // the old ramp data.
             PlayerPrefs.SetInt(clearedPark, 0);
-            string clearedSur = RuntimeServices.op_Addition(cleared, "Sur");
+            string clearedSur = cleared + "Sur";
             PlayerPrefs.SetInt(clearedSur, 0);
             int[] emptyKinds = new int[1];
-            string clearedKinds = RuntimeServices.op_Addition(cleared, "Kinds");
+            string clearedKinds = cleared + "Kinds";
             PlayerPrefsX.SetIntArray(clearedKinds, emptyKinds);
             Vector3[] emptyVectors = new Vector3[1];
-            string clearedPositions = RuntimeServices.op_Addition(cleared, "Positions");
+            string clearedPositions = cleared + "Positions";
             PlayerPrefsX.SetVector3Array(clearedPositions, emptyVectors);
-            string clearedEulerAngles = RuntimeServices.op_Addition(cleared, "EulerAngles");
+            string clearedEulerAngles = cleared + "EulerAngles";
             PlayerPrefsX.SetVector3Array(clearedEulerAngles, emptyVectors);
             break;
         }
@@ -393,47 +390,40 @@ public partial class CreateCostumMapScript : MonoBehaviour {
     /// </summary>
     public virtual void LoadParkForPlay(int val) {
         IDPark = val;
-        string key = RuntimeServices.op_Addition("Park", val.ToString());
-        string surKey = RuntimeServices.op_Addition(key, "Sur");
+        string key = "Park" + val;
+        string surKey = key + "Sur";
         // An empty slot reads 0 here and becomes -1, which is not a valid index.
         int sur = PlayerPrefs.GetInt(surKey) - 1;
-        string parkKey = RuntimeServices.op_Addition(key, "Park");
+        string parkKey = key + "Park";
         int park = PlayerPrefs.GetInt(parkKey) - 1;
-        string kindsKey = RuntimeServices.op_Addition(key, "Kinds");
+        string kindsKey = key + "Kinds";
         int[] intArray = PlayerPrefsX.GetIntArray(kindsKey);
-        string positionsKey = RuntimeServices.op_Addition(key, "Positions");
+        string positionsKey = key + "Positions";
         Vector3[] vector3Array = PlayerPrefsX.GetVector3Array(positionsKey);
-        string eulerAnglesKey = RuntimeServices.op_Addition(key, "EulerAngles");
+        string eulerAnglesKey = key + "EulerAngles";
         Vector3[] vector3Array2 = PlayerPrefsX.GetVector3Array(eulerAnglesKey);
-        string insideKey = RuntimeServices.op_Addition(key, "Inside");
+        string insideKey = key + "Inside";
         ParkInside = PlayerPrefsX.GetBool(insideKey);
         DeleteAndSpawnPark(park, ParkInside);
         CurrentPark = park;
         // Play uses layer 13 on the park and its direct children, while the editor puts the park
         // on 14.
         InstPark.layer = 13;
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(InstPark.transform);
-        while (enumerator.MoveNext()) {
-            object current = enumerator.Current;
-            if (!(current is Transform)) {
-                current = RuntimeServices.Coerce(current, typeof(Transform));
-            }
-            Transform child = (Transform) current;
+        foreach (Transform child in InstPark.transform) {
             child.gameObject.layer = 13;
-            UnityRuntimeServices.Update(enumerator, child);
         }
         DeleteAndSpawnTerrain(sur);
         ChangeSkybox(sur);
         ChangeLightColor(sur);
         CurrentSur = sur;
-        string rampMatKey = RuntimeServices.op_Addition(key, "RampMat");
+        string rampMatKey = key + "RampMat";
         CurrentRampMat = PlayerPrefs.GetInt(rampMatKey);
         ChangeRampMat(CurrentRampMat);
         // Moves the scene's "SpawnPos" object, which must exist in the loaded scene.
         Transform spawnTransform = GameObject.Find("SpawnPos").transform;
-        string spawnPosKey = RuntimeServices.op_Addition(key, "SpawnPos");
+        string spawnPosKey = key + "SpawnPos";
         Vector3 vector = PlayerPrefsX.GetVector3(spawnPosKey);
-        string spawnEulKey = RuntimeServices.op_Addition(key, "SpawnEul");
+        string spawnEulKey = key + "SpawnEul";
         Vector3 vector2 = PlayerPrefsX.GetVector3(spawnEulKey);
         // A zero spawn position counts as never set, and the spawn falls back to the same place
         // and facing that SpawnFirst uses.
@@ -458,7 +448,7 @@ public partial class CreateCostumMapScript : MonoBehaviour {
     public virtual int MapCount() {
         int result = 0;
         for (int i = 0; i < 10; i++) {
-            string str = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Park", i.ToString()), "Sur");
+            string str = "Park" + i + "Sur";
             int sur = PlayerPrefs.GetInt(str);
             if (sur != 0) {
                 result++;
@@ -475,7 +465,7 @@ public partial class CreateCostumMapScript : MonoBehaviour {
     /// </summary>
     public virtual int NameToKind(string name) {
         for (int i = 0; i < Ramps.Length; i++) {
-            if (name.Equals(RuntimeServices.op_Addition(Ramps[i].name, "(Clone)"))) {
+            if (name.Equals(Ramps[i].name + "(Clone)")) {
                 return i;
             }
         }
@@ -706,7 +696,7 @@ public partial class CreateCostumMapScript : MonoBehaviour {
                 if (i == PickedLoad) {
                     GUI.enabled = false;
                 }
-                if (GUI.Button(new Rect(x, y, Screen.width * .2f, Screen.height * .1f), RuntimeServices.op_Addition("Park ", i.ToString()))) {
+                if (GUI.Button(new Rect(x, y, Screen.width * .2f, Screen.height * .1f), "Park " + i)) {
                     PickedLoad = i;
                 }
                 if (!ShowYesNoBox) {
@@ -774,7 +764,7 @@ public partial class CreateCostumMapScript : MonoBehaviour {
             }
             if (GUI.Button(new Rect(Screen.width * .1f, Screen.height * .65f, Screen.width * .2f, Screen.height * .1f), "Delete Map")) {
                 // The text must contain "delete" for the Yes handler to act on it.
-                YesNoSubject = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Are you sure you want to delete Park ", PickedLoad), "?");
+                YesNoSubject = "Are you sure you want to delete Park " + PickedLoad + "?";
                 ShowYesNoBox = true;
             }
             if (!ShowYesNoBox) {
@@ -1039,7 +1029,7 @@ public partial class CreateCostumMapScript : MonoBehaviour {
             }
         }
         if (Time.time < ShowSaved) {
-            GUI.Box(new Rect(Screen.width * .3f, Screen.height * .9f, Screen.width * .4f, Screen.height * .2f), RuntimeServices.op_Addition("Saved as park ", IDPark.ToString()));
+            GUI.Box(new Rect(Screen.width * .3f, Screen.height * .9f, Screen.width * .4f, Screen.height * .2f), "Saved as park " + IDPark);
         }
     }
 }
