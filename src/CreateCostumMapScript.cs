@@ -150,8 +150,8 @@ public partial class CreateCostumMapScript : MonoBehaviour {
         if (Stage == 4 && Input.GetKeyDown(KeyCode.Escape)) {
             transform.position = StartPos;
             transform.eulerAngles = StartEul;
-            ((MenuScript) GetComponent(typeof(MenuScript))).enabled = true;
-            ((CreateCostumMapScript) GetComponent(typeof(CreateCostumMapScript))).enabled = false;
+            GetComponent<MenuScript>().enabled = true;
+            enabled = false;
             ChangeLightColor(0);
         }
         if (Stage == 2) {
@@ -183,7 +183,7 @@ public partial class CreateCostumMapScript : MonoBehaviour {
                     }
                     // Zero is the "no anchor" marker. The first frame of a drag only records the
                     // position, so the camera does not jump.
-                    if (LastMousePos == new Vector2(0, 0)) {
+                    if (LastMousePos == Vector2.zero) {
                         LastMousePos = Input.mousePosition;
                     }
                     if (Change == 2) {
@@ -204,7 +204,7 @@ public partial class CreateCostumMapScript : MonoBehaviour {
                 } else {
                     // Leaving the strip drops the anchor, so coming back in does not jump by the
                     // whole distance.
-                    LastMousePos = new Vector2(0, 0);
+                    LastMousePos = Vector2.zero;
                 }
             }
             if (Input.GetMouseButtonUp(0)) {
@@ -254,7 +254,7 @@ public partial class CreateCostumMapScript : MonoBehaviour {
                 return;
             }
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-            RaycastHit raycastHit = default(RaycastHit);
+            RaycastHit raycastHit;
             if (Physics.Raycast(ray, out raycastHit, 200, Raycastmask)) {
                 MovingStartPos = false;
                 // Hits on the park floor or terrain do not select anything.
@@ -336,22 +336,22 @@ public partial class CreateCostumMapScript : MonoBehaviour {
                 string sourceSur = source + "Sur";
                 int sur = PlayerPrefs.GetInt(sourceSur);
                 string sourceKinds = source + "Kinds";
-                int[] intArray = PlayerPrefsX.GetIntArray(sourceKinds);
+                int[] kinds = PlayerPrefsX.GetIntArray(sourceKinds);
                 string sourcePositions = source + "Positions";
-                Vector3[] vector3Array = PlayerPrefsX.GetVector3Array(sourcePositions);
+                Vector3[] positions = PlayerPrefsX.GetVector3Array(sourcePositions);
                 string sourceEulerAngles = source + "EulerAngles";
-                Vector3[] vector3Array2 = PlayerPrefsX.GetVector3Array(sourceEulerAngles);
+                Vector3[] eulerAngles = PlayerPrefsX.GetVector3Array(sourceEulerAngles);
                 string target = "Park" + i;
                 string targetPark = target + "Park";
                 PlayerPrefs.SetInt(targetPark, park);
                 string targetSur = target + "Sur";
                 PlayerPrefs.SetInt(targetSur, sur);
                 string targetKinds = target + "Kinds";
-                PlayerPrefsX.SetIntArray(targetKinds, intArray);
+                PlayerPrefsX.SetIntArray(targetKinds, kinds);
                 string targetPositions = target + "Positions";
-                PlayerPrefsX.SetVector3Array(targetPositions, vector3Array);
+                PlayerPrefsX.SetVector3Array(targetPositions, positions);
                 string targetEulerAngles = target + "EulerAngles";
-                PlayerPrefsX.SetVector3Array(targetEulerAngles, vector3Array2);
+                PlayerPrefsX.SetVector3Array(targetEulerAngles, eulerAngles);
                 PlayerPrefs.SetInt(target + "RampMat", PlayerPrefs.GetInt(source + "RampMat"));
                 PlayerPrefsX.SetBool(target + "Inside", PlayerPrefsX.GetBool(source + "Inside"));
                 PlayerPrefsX.SetVector3(target + "SpawnPos", PlayerPrefsX.GetVector3(source + "SpawnPos"));
@@ -397,11 +397,11 @@ public partial class CreateCostumMapScript : MonoBehaviour {
         string parkKey = key + "Park";
         int park = PlayerPrefs.GetInt(parkKey) - 1;
         string kindsKey = key + "Kinds";
-        int[] intArray = PlayerPrefsX.GetIntArray(kindsKey);
+        int[] kinds = PlayerPrefsX.GetIntArray(kindsKey);
         string positionsKey = key + "Positions";
-        Vector3[] vector3Array = PlayerPrefsX.GetVector3Array(positionsKey);
+        Vector3[] positions = PlayerPrefsX.GetVector3Array(positionsKey);
         string eulerAnglesKey = key + "EulerAngles";
-        Vector3[] vector3Array2 = PlayerPrefsX.GetVector3Array(eulerAnglesKey);
+        Vector3[] eulerAngles = PlayerPrefsX.GetVector3Array(eulerAnglesKey);
         string insideKey = key + "Inside";
         ParkInside = PlayerPrefsX.GetBool(insideKey);
         DeleteAndSpawnPark(park, ParkInside);
@@ -422,22 +422,22 @@ public partial class CreateCostumMapScript : MonoBehaviour {
         // Moves the scene's "SpawnPos" object, which must exist in the loaded scene.
         Transform spawnTransform = GameObject.Find("SpawnPos").transform;
         string spawnPosKey = key + "SpawnPos";
-        Vector3 vector = PlayerPrefsX.GetVector3(spawnPosKey);
+        Vector3 spawnPos = PlayerPrefsX.GetVector3(spawnPosKey);
         string spawnEulKey = key + "SpawnEul";
-        Vector3 vector2 = PlayerPrefsX.GetVector3(spawnEulKey);
+        Vector3 spawnEul = PlayerPrefsX.GetVector3(spawnEulKey);
         // A zero spawn position counts as never set, and the spawn falls back to the same place
         // and facing that SpawnFirst uses.
-        if (vector == Vector3.zero) {
-            vector = new Vector3(300, 1, 300);
-            vector2 = new Vector3(0, 180, 0);
+        if (spawnPos == Vector3.zero) {
+            spawnPos = new Vector3(300, 1, 300);
+            spawnEul = new Vector3(0, 180, 0);
         }
-        spawnTransform.position = vector;
-        spawnTransform.eulerAngles = vector2;
-        for (int i = 0; i < intArray.Length; i++) {
+        spawnTransform.position = spawnPos;
+        spawnTransform.eulerAngles = spawnEul;
+        for (int i = 0; i < kinds.Length; i++) {
             // The Kinds, Positions and EulerAngles arrays are matched by index and must be the
             // same length.
-            GameObject gameObject = Instantiate(Ramps[intArray[i]], vector3Array[i], Quaternion.identity);
-            gameObject.transform.eulerAngles = vector3Array2[i];
+            GameObject ramp = Instantiate(Ramps[kinds[i]], positions[i], Quaternion.identity);
+            ramp.transform.eulerAngles = eulerAngles[i];
         }
     }
 
@@ -501,8 +501,8 @@ public partial class CreateCostumMapScript : MonoBehaviour {
         ChangeRampMat(0);
         Vector3 position = new Vector3(300, 1, 300);
         Vector3 eulerAngle = new Vector3(0, 180, 0);
-        GameObject gameObject = Instantiate(StartPosObj, position, Quaternion.identity);
-        gameObject.transform.eulerAngles = eulerAngle;
+        GameObject marker = Instantiate(StartPosObj, position, Quaternion.identity);
+        marker.transform.eulerAngles = eulerAngle;
     }
 
     /// <summary>
@@ -562,7 +562,7 @@ public partial class CreateCostumMapScript : MonoBehaviour {
     }
 
     public virtual void ChangeLightColor(int val) {
-        ((Light) GameObject.Find("Directional light").GetComponent(typeof(Light))).color = LightColors[val];
+        GameObject.Find("Directional light").GetComponent<Light>().color = LightColors[val];
     }
 
     public virtual void DeleteRamp() {
@@ -578,7 +578,7 @@ public partial class CreateCostumMapScript : MonoBehaviour {
     /// </summary>
     public virtual void ReselectRamp(GameObject ramp) {
         InstRamp = ramp;
-        InstRamp.AddComponent(typeof(TriggerColRamp));
+        InstRamp.AddComponent<TriggerColRamp>();
         InstRamp.transform.parent = transform;
     }
 
@@ -598,7 +598,7 @@ public partial class CreateCostumMapScript : MonoBehaviour {
     /// </summary>
     public virtual void AcceptRampSpot() {
         InstRamp.transform.parent = null;
-        Destroy(InstRamp.GetComponent(typeof(TriggerColRamp)));
+        Destroy(InstRamp.GetComponent<TriggerColRamp>());
         InstRamp = null;
         ShownRamp = 0;
         Change = 0;
@@ -660,15 +660,15 @@ public partial class CreateCostumMapScript : MonoBehaviour {
             GUI.Box(new Rect(Screen.width * .3f, Screen.height * .3f, Screen.width * .4f, Screen.height * .4f), "");
             GUI.Label(new Rect(Screen.width * .31f, Screen.height * .32f, Screen.width * .38f, Screen.height * .2f), "Are you sure you want to exit? Changes will not be saved");
             if (GUI.Button(new Rect(Screen.width * .31f, Screen.height * .56f, Screen.width * .18f, Screen.height * .1f), "Exit")) {
-                ((MenuScript) GetComponent(typeof(MenuScript))).Commercial.gameObject.SendMessage("UnHideBanner");
+                GetComponent<MenuScript>().Commercial.gameObject.SendMessage("UnHideBanner");
                 DeleteRamp();
                 TriedToBackOut = false;
                 transform.position = StartPos;
                 transform.eulerAngles = StartEul;
                 // The spawn marker is not tagged "Ramps", so DestroyAll would miss it. It is
                 // removed by name first.
-                GameObject gameObject = GameObject.Find("StartPosPfb(Clone)");
-                Destroy(gameObject);
+                GameObject marker = GameObject.Find("StartPosPfb(Clone)");
+                Destroy(marker);
                 DestroyAll();
                 RenderSettings.skybox = MenuSkybox;
                 Stage = 4;
@@ -719,23 +719,23 @@ public partial class CreateCostumMapScript : MonoBehaviour {
                 // object is not carried into map 10. The asset references are copied across since
                 // the new component has none of its own.
                 rightplace = false;
-                GameObject gameObject = new GameObject();
-                gameObject.name = "CustomMap";
-                gameObject.AddComponent(typeof(CreateCostumMapScript));
-                ((CreateCostumMapScript) gameObject.GetComponent(typeof(CreateCostumMapScript))).SpawnPlayableOnStart = true;
-                ((CreateCostumMapScript) gameObject.GetComponent(typeof(CreateCostumMapScript))).LoadForPlay = PickedLoad;
-                ((CreateCostumMapScript) gameObject.GetComponent(typeof(CreateCostumMapScript))).LightColors = LightColors;
-                ((CreateCostumMapScript) gameObject.GetComponent(typeof(CreateCostumMapScript))).SkyboxMaterials = SkyboxMaterials;
-                ((CreateCostumMapScript) gameObject.GetComponent(typeof(CreateCostumMapScript))).Terrains = Terrains;
-                ((CreateCostumMapScript) gameObject.GetComponent(typeof(CreateCostumMapScript))).Parks = Parks;
-                ((CreateCostumMapScript) gameObject.GetComponent(typeof(CreateCostumMapScript))).ParksIndoor = ParksIndoor;
-                ((CreateCostumMapScript) gameObject.GetComponent(typeof(CreateCostumMapScript))).Ramps = Ramps;
-                ((CreateCostumMapScript) gameObject.GetComponent(typeof(CreateCostumMapScript))).Ramp1Mat = Ramp1Mat;
-                ((CreateCostumMapScript) gameObject.GetComponent(typeof(CreateCostumMapScript))).Ramp2Mat = Ramp2Mat;
-                ((CreateCostumMapScript) gameObject.GetComponent(typeof(CreateCostumMapScript))).RampTextures = RampTextures;
-                DontDestroyOnLoad(gameObject);
-                ((MenuScript) GetComponent(typeof(MenuScript))).enabled = true;
-                ((MenuScript) GetComponent(typeof(MenuScript))).LoadMap(10);
+                GameObject customMap = new GameObject();
+                customMap.name = "CustomMap";
+                CreateCostumMapScript playCopy = customMap.AddComponent<CreateCostumMapScript>();
+                playCopy.SpawnPlayableOnStart = true;
+                playCopy.LoadForPlay = PickedLoad;
+                playCopy.LightColors = LightColors;
+                playCopy.SkyboxMaterials = SkyboxMaterials;
+                playCopy.Terrains = Terrains;
+                playCopy.Parks = Parks;
+                playCopy.ParksIndoor = ParksIndoor;
+                playCopy.Ramps = Ramps;
+                playCopy.Ramp1Mat = Ramp1Mat;
+                playCopy.Ramp2Mat = Ramp2Mat;
+                playCopy.RampTextures = RampTextures;
+                DontDestroyOnLoad(customMap);
+                GetComponent<MenuScript>().enabled = true;
+                GetComponent<MenuScript>().LoadMap(10);
             }
             if (!ShowYesNoBox) {
                 GUI.enabled = true;
@@ -755,7 +755,7 @@ public partial class CreateCostumMapScript : MonoBehaviour {
                 GUI.enabled = false;
             }
             if (GUI.Button(new Rect(Screen.width * .1f, Screen.height * .5f, Screen.width * .2f, Screen.height * .1f), "Edit Map")) {
-                ((MenuScript) GetComponent(typeof(MenuScript))).Commercial.gameObject.SendMessage("HideBanner");
+                GetComponent<MenuScript>().Commercial.gameObject.SendMessage("HideBanner");
                 transform.position = ShowParkTrans.position;
                 transform.rotation = ShowParkTrans.rotation;
                 LoadParkForEdit(PickedLoad);
@@ -773,8 +773,8 @@ public partial class CreateCostumMapScript : MonoBehaviour {
             if (GUI.Button(new Rect(Screen.width * .1f, Screen.height * .8f, Screen.width * .2f, Screen.height * .1f), "Back")) {
                 transform.position = StartPos;
                 transform.eulerAngles = StartEul;
-                ((MenuScript) GetComponent(typeof(MenuScript))).enabled = true;
-                ((CreateCostumMapScript) GetComponent(typeof(CreateCostumMapScript))).enabled = false;
+                GetComponent<MenuScript>().enabled = true;
+                enabled = false;
                 ChangeLightColor(0);
             }
         }
@@ -1013,7 +1013,7 @@ public partial class CreateCostumMapScript : MonoBehaviour {
                     DeletePark(PickedLoad);
                 }
                 if (YesNoSubject.Contains("create")) {
-                    ((MenuScript) GetComponent(typeof(MenuScript))).Commercial.gameObject.SendMessage("HideBanner");
+                    GetComponent<MenuScript>().Commercial.gameObject.SendMessage("HideBanner");
                     SpawnFirst();
                     // A new park takes the next free slot, straight after the existing ones, so
                     // the saved list stays contiguous.
